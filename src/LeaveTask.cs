@@ -1,0 +1,21 @@
+using System;
+
+namespace DataAccess;
+
+public partial class LeaveTask
+{
+    /// <summary>
+    /// One slice of a Leave, timed like a Task with Start, Duration and optional Finish.
+    /// </summary>
+    public long Id { get; set; }
+
+    public long IdLeave { get; set; }
+
+    public DateTimeOffset Start { get; set; }
+
+    public long Duration { get; set; }
+
+    public DateTimeOffset? Finish { get; set; }
+
+    public virtual Leave IdLeaveNavigation { get; set; }
+}
