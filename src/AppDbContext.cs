@@ -9,6 +9,12 @@ public partial class AppDbContext : DbContext
     {
     }
 
+    public virtual DbSet<AllStatView> AllStatViews { get; set; }
+
+    public virtual DbSet<AllTaskView> AllTaskViews { get; set; }
+
+    public virtual DbSet<AllTaskViewWithName> AllTaskViewWithNames { get; set; }
+
     public virtual DbSet<AppUser> AppUsers { get; set; }
 
     public virtual DbSet<Department> Departments { get; set; }
@@ -21,7 +27,15 @@ public partial class AppDbContext : DbContext
 
     public virtual DbSet<License> Licenses { get; set; }
 
+    public virtual DbSet<PrivateLeaveTaskView> PrivateLeaveTaskViews { get; set; }
+
+    public virtual DbSet<PrivateStatView> PrivateStatViews { get; set; }
+
     public virtual DbSet<Project> Projects { get; set; }
+
+    public virtual DbSet<PublicLeaveTaskView> PublicLeaveTaskViews { get; set; }
+
+    public virtual DbSet<PublicStatView> PublicStatViews { get; set; }
 
     public virtual DbSet<Setting> Settings { get; set; }
 
@@ -35,6 +49,27 @@ public partial class AppDbContext : DbContext
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
+        modelBuilder.Entity<AllStatView>(entity =>
+        {
+            entity
+                .HasNoKey()
+                .ToView("AllStatView");
+        });
+
+        modelBuilder.Entity<AllTaskView>(entity =>
+        {
+            entity
+                .HasNoKey()
+                .ToView("AllTaskView");
+        });
+
+        modelBuilder.Entity<AllTaskViewWithName>(entity =>
+        {
+            entity
+                .HasNoKey()
+                .ToView("AllTaskViewWithName");
+        });
+
         modelBuilder.Entity<AppUser>(entity =>
         {
             entity.ToTable("AppUser");
@@ -82,12 +117,40 @@ public partial class AppDbContext : DbContext
             entity.ToTable("License");
         });
 
+        modelBuilder.Entity<PrivateLeaveTaskView>(entity =>
+        {
+            entity
+                .HasNoKey()
+                .ToView("PrivateLeaveTaskView");
+        });
+
+        modelBuilder.Entity<PrivateStatView>(entity =>
+        {
+            entity
+                .HasNoKey()
+                .ToView("PrivateStatView");
+        });
+
         modelBuilder.Entity<Project>(entity =>
         {
             entity.ToTable("Project");
 
             entity.HasOne(d => d.AdminNavigation).WithMany(p => p.Projects)
                 .HasForeignKey(d => d.Admin);
+        });
+
+        modelBuilder.Entity<PublicLeaveTaskView>(entity =>
+        {
+            entity
+                .HasNoKey()
+                .ToView("PublicLeaveTaskView");
+        });
+
+        modelBuilder.Entity<PublicStatView>(entity =>
+        {
+            entity
+                .HasNoKey()
+                .ToView("PublicStatView");
         });
 
         modelBuilder.Entity<Setting>(entity =>

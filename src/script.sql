@@ -114,3 +114,63 @@ CREATE TABLE "EnvironmentVariable" (
     "Type" smallint NOT NULL,
     "Value" integer NOT NULL
 );
+
+CREATE VIEW "PrivateLeaveTaskView" AS
+SELECT lt."Id", l."TaskType", NULL::integer AS "IdProject", l."Memo", l."TaskGuid", lt."Start", lt."Duration", lt."Finish",
+    lt."Duration" AS "ApprovedDuration", l."ApprovedBy", NULL::integer AS "Justification", 0 AS "NumberOfImages",
+    l."IdAppUser", l."SubmissionDate", NULL::integer AS "IdSkill", false AS "IsManual", l."Status"
+FROM "LeaveTask" lt
+JOIN "Leave" l ON l."Id" = lt."IdLeave"
+WHERE l."IdAppUser" IS NOT NULL;
+
+CREATE VIEW "PublicLeaveTaskView" AS
+SELECT lt."Id", l."TaskType", NULL::integer AS "IdProject", l."Memo", l."TaskGuid", lt."Start", lt."Duration", lt."Finish",
+    lt."Duration" AS "ApprovedDuration", l."ApprovedBy", NULL::integer AS "Justification", 0 AS "NumberOfImages",
+    u."Id" AS "IdAppUser", l."SubmissionDate", NULL::integer AS "IdSkill", false AS "IsManual", l."Status"
+FROM "LeaveTask" lt
+JOIN "Leave" l ON l."Id" = lt."IdLeave"
+CROSS JOIN "AppUser" u
+WHERE l."IdAppUser" IS NULL;
+
+CREATE VIEW "AllTaskView" AS
+SELECT "Id", "TaskType", "IdProject", "Memo", "TaskGuid", "Start", "Duration", "Finish", "ApprovedDuration", "ApprovedBy",
+    "Justification"::integer AS "Justification", "NumberOfImages"::integer AS "NumberOfImages",
+    "IdAppUser", "SubmissionDate", "IdSkill", "IsManual", "Status"
+FROM "Task"
+UNION ALL
+SELECT * FROM "PrivateLeaveTaskView"
+UNION ALL
+SELECT * FROM "PublicLeaveTaskView";
+
+CREATE VIEW "AllTaskViewWithName" AS
+SELECT t.*, u."FullName" AS "TaskUserName", u."IdAppUserManager", a."FullName" AS "ApprovedByUserName", p."Name" AS "ProjectName"
+FROM "AllTaskView" t
+LEFT JOIN "AppUser" u ON u."Id" = t."IdAppUser"
+LEFT JOIN "AppUser" a ON a."Id" = t."ApprovedBy"
+LEFT JOIN "Project" p ON p."Id" = t."IdProject";
+
+CREATE VIEW "PrivateStatView" AS
+SELECT u."FullName", u."IdAppUserManager", p."Name" AS "ProjectName", COALESCE(u."IdDepartment", 0) AS "IdDepartment",
+    d."Name" AS "DepartmentName", s."IdAppUser", s."IdProject", s."Year", s."Month",
+    s."ApprovedWorkHours", s."ApprovedLeaveHours", 0::bigint AS "PublicLeaveHours"
+FROM "Stat" s
+LEFT JOIN "AppUser" u ON u."Id" = s."IdAppUser"
+LEFT JOIN "Project" p ON p."Id" = s."IdProject"
+LEFT JOIN "Department" d ON d."Id" = u."IdDepartment";
+
+CREATE VIEW "PublicStatView" AS
+SELECT u."FullName", u."IdAppUserManager", NULL::text AS "ProjectName", u."IdDepartment", d."Name" AS "DepartmentName",
+    v."IdAppUser", NULL::bigint AS "IdProject", v."Year", v."Month",
+    0::bigint AS "ApprovedWorkHours", 0::bigint AS "ApprovedLeaveHours", v."PublicLeaveHours"
+FROM (
+    SELECT "IdAppUser", EXTRACT(YEAR FROM "Start")::integer AS "Year", EXTRACT(MONTH FROM "Start")::integer AS "Month",
+        SUM("Duration")::bigint AS "PublicLeaveHours"
+    FROM "PublicLeaveTaskView"
+    GROUP BY 1, 2, 3) v
+JOIN "AppUser" u ON u."Id" = v."IdAppUser"
+JOIN "Department" d ON d."Id" = u."IdDepartment";
+
+CREATE VIEW "AllStatView" AS
+SELECT * FROM "PrivateStatView"
+UNION ALL
+SELECT * FROM "PublicStatView";

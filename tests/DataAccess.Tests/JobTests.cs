@@ -40,6 +40,23 @@ public class JobTests
         return task;
     }
 
+    /// <summary>
+    /// Adds a leave of the task's owner, approved by the approver, in two slices of 8 and 4 hours,
+    /// and a public leave (no user) in two slices of 6 and 2 hours.
+    /// </summary>
+    static void Leaves(AppDbContext db, Task task)
+    {
+        var own = new Leave { IdAppUser = task.IdAppUser, ApprovedBy = task.ApprovedBy, Start = Day, Finish = Day.AddDays(2), TaskGuid = Guid.NewGuid(), SubmissionDate = Day };
+        var common = new Leave { Start = Day, Finish = Day.AddDays(2), TaskGuid = Guid.NewGuid(), SubmissionDate = Day };
+        own.LeaveTasks.Add(new LeaveTask { Start = Day, Duration = 8 });
+        own.LeaveTasks.Add(new LeaveTask { Start = Day.AddDays(1), Duration = 4 });
+        common.LeaveTasks.Add(new LeaveTask { Start = Day, Duration = 6 });
+        common.LeaveTasks.Add(new LeaveTask { Start = Day.AddDays(1), Duration = 2 });
+        db.AddRange(own, common);
+        db.SaveChanges();
+        db.ChangeTracker.Clear();
+    }
+
     [Fact]
     public void SetupScriptLetsEveryMappedSetBeQueried()
     {
@@ -98,19 +115,17 @@ public class JobTests
     public void LeaveKeepsItsSlicesAndRequesterApartFromApprover()
     {
         using var db = Open();
-        Organisation(db);
-        var users = db.AppUsers.ToDictionary(u => u.UserId);
-        var leave = new Leave { IdAppUserNavigation = users["worker"], ApprovedByNavigation = users["boss"], Start = Day, Finish = Day.AddDays(2), TaskGuid = Guid.NewGuid(), SubmissionDate = Day };
-        leave.LeaveTasks.Add(new LeaveTask { Start = Day, Duration = 8 });
-        leave.LeaveTasks.Add(new LeaveTask { Start = Day.AddDays(1), Duration = 4 });
-        db.AddRange(leave, new Vacation { IdAppUserNavigation = users["worker"], Start = Day, Finish = Day.AddDays(7) });
+        var task = Organisation(db);
+        Leaves(db, task);
+        db.Add(new Vacation { IdAppUser = task.IdAppUser, Start = Day, Finish = Day.AddDays(7) });
         db.SaveChanges();
-        db.ChangeTracker.Clear();
 
-        var worker = db.AppUsers.Include(u => u.LeaveIdAppUserNavigations).ThenInclude(l => l.LeaveTasks).Include(u => u.LeaveApprovedByNavigations).Single(u => u.UserId == "worker");
-        Assert.Equal(new[] { 4L, 8L }, Assert.Single(worker.LeaveIdAppUserNavigations).LeaveTasks.Select(t => t.Duration).Order());
-        Assert.Empty(worker.LeaveApprovedByNavigations);
-        Assert.Equal("boss", db.Leaves.Select(l => l.ApprovedByNavigation.UserId).Single());
+        var users = db.AppUsers.Include(u => u.LeaveIdAppUserNavigations).ThenInclude(l => l.LeaveTasks).Include(u => u.LeaveApprovedByNavigations).ToDictionary(u => u.UserId);
+        var leave = Assert.Single(users["worker"].LeaveIdAppUserNavigations);
+        Assert.Equal(new[] { 4L, 8L }, leave.LeaveTasks.Select(t => t.Duration).Order());
+        Assert.Same(leave, Assert.Single(users["boss"].LeaveApprovedByNavigations));
+        Assert.Empty(users["worker"].LeaveApprovedByNavigations);
+        Assert.Empty(users["boss"].LeaveIdAppUserNavigations);
         var vacation = db.Vacations.Include(v => v.IdAppUserNavigation).Single();
         Assert.Equal(("worker", Day.AddDays(7)), (vacation.IdAppUserNavigation.UserId, vacation.Finish));
     }
@@ -144,6 +159,57 @@ public class JobTests
         var variable = db.EnvironmentVariables.Single();
         Assert.Equal(("key", "data", Day), (license.LicKey, license.LicData, license.CreationDate));
         Assert.Equal(((byte)3, 9), (variable.Type, variable.Value));
+    }
+
+    [Fact]
+    public void TaskListsHoldTasksAndLeaveSlicesWithNames()
+    {
+        using var db = Open();
+        var task = Organisation(db);
+        Leaves(db, task);
+        var boss = task.ApprovedBy.Value;
+
+        var rows = db.AllTaskViewWithNames.ToList();
+        var work = Assert.Single(rows, r => r.IdProject != null);
+        Assert.Equal(("Worker", boss, "Boss", "Bridge"), (work.TaskUserName, work.IdAppUserManager, work.ApprovedByUserName, work.ProjectName));
+        Assert.Equal((task.IdSkill, 7, 1, 2L), (work.IdSkill, work.Justification, work.NumberOfImages, work.ApprovedDuration));
+        var own = rows.Where(r => r.IdProject == null && r.ApprovedBy != null).ToList();
+        Assert.Equal(new[] { 4L, 8L }, own.Select(r => r.ApprovedDuration).Order());
+        Assert.All(own, r => Assert.Equal(("Worker", "Boss", null), (r.TaskUserName, r.ApprovedByUserName, r.ProjectName)));
+        var common = rows.Where(r => r.ApprovedBy == null).ToList();
+        Assert.Equal(new[] { "Boss", "Boss", "Worker", "Worker" }, common.Select(r => r.TaskUserName).Order());
+        Assert.Equal(new[] { 2L, 2L, 6L, 6L }, common.Select(r => r.Duration).Order());
+        Assert.Equal(7, rows.Count);
+
+        Assert.Equal(rows.Count, db.AllTaskViews.ToList().Count);
+        Assert.All(db.PrivateLeaveTaskViews.ToList(), r => Assert.Equal(task.IdAppUser, r.IdAppUser));
+        Assert.Equal(2, db.PrivateLeaveTaskViews.Count());
+        Assert.Equal(4, db.PublicLeaveTaskViews.ToList().Count(r => r.ApprovedBy == null && r.IdProject == null));
+    }
+
+    [Fact]
+    public void MonthlyStatisticsAddNamesAndPublicLeaveHours()
+    {
+        using var db = Open();
+        var task = Organisation(db);
+        Leaves(db, task);
+        db.AddRange(new Stat { IdAppUser = task.IdAppUser, IdProject = task.IdProject, Year = 2026, Month = 3, ApprovedWorkHours = 2, ApprovedLeaveHours = 12 },
+            new Stat { Year = 2026, Month = 4, ApprovedWorkHours = 5 });
+        db.SaveChanges();
+
+        var rows = db.AllStatViews.ToList();
+        var stored = Assert.Single(rows, r => r.IdProject != null);
+        Assert.Equal(("Worker", task.ApprovedBy, "Bridge", "Lab", 2L, 12L, 0L),
+            (stored.FullName, stored.IdAppUserManager, stored.ProjectName, stored.DepartmentName, stored.ApprovedWorkHours, stored.ApprovedLeaveHours, stored.PublicLeaveHours));
+        var orphan = Assert.Single(rows, r => r.IdAppUser == null);
+        Assert.Equal((0, null, 5L), (orphan.IdDepartment, orphan.DepartmentName, orphan.ApprovedWorkHours));
+        var common = rows.Where(r => r.PublicLeaveHours != 0).OrderBy(r => r.FullName).ToList();
+        Assert.Equal(new[] { "Boss", "Worker" }, common.Select(r => r.FullName));
+        Assert.All(common, r => Assert.Equal((2026, 3, 8L, "Lab", null, 0L), (r.Year, r.Month, r.PublicLeaveHours, r.DepartmentName, r.ProjectName, r.ApprovedWorkHours)));
+        Assert.Equal(4, rows.Count);
+
+        Assert.Equal(2, db.PrivateStatViews.ToList().Count);
+        Assert.Equal(2, db.PublicStatViews.ToList().Count);
     }
 
     [Fact]
