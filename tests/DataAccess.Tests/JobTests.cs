@@ -182,8 +182,9 @@ public class JobTests
         Assert.Equal(7, rows.Count);
 
         Assert.Equal(rows.Count, db.AllTaskViews.ToList().Count);
-        Assert.All(db.PrivateLeaveTaskViews.ToList(), r => Assert.Equal(task.IdAppUser, r.IdAppUser));
-        Assert.Equal(2, db.PrivateLeaveTaskViews.Count());
+        var privateRows = db.PrivateLeaveTaskViews.ToList();
+        Assert.All(privateRows, r => Assert.Equal(task.IdAppUser, r.IdAppUser));
+        Assert.Equal(2, privateRows.Count);
         Assert.Equal(4, db.PublicLeaveTaskViews.ToList().Count(r => r.ApprovedBy == null && r.IdProject == null));
     }
 
