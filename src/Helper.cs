@@ -12,7 +12,6 @@ namespace DataAccess
         public static string GetScript()
         {
             Assembly _assembly = Assembly.GetExecutingAssembly();
-            string[] s = _assembly.GetManifestResourceNames();
             // Manifest names are the default namespace plus folder and file name, so moving or
             // renaming script.sql breaks this lookup.
             string _resourceName = "DataAccess.script.sql";
