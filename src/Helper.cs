@@ -11,12 +11,12 @@ namespace DataAccess
         /// </summary>
         public static string GetScript()
         {
-            Assembly _assembly = Assembly.GetExecutingAssembly();
+            Assembly assembly = Assembly.GetExecutingAssembly();
             // Manifest names are the default namespace plus folder and file name, so moving or
             // renaming script.sql breaks this lookup.
-            string _resourceName = "DataAccess.script.sql";
+            string resourceName = "DataAccess.script.sql";
 
-            using (Stream stream = _assembly.GetManifestResourceStream(_resourceName))
+            using (Stream stream = assembly.GetManifestResourceStream(resourceName))
             {
                 using (StreamReader reader = new StreamReader(stream))
                 {
