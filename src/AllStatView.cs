@@ -1,11 +1,11 @@
 namespace DataAccess;
 
+/// <summary>
+/// One row per user, project, year and month; the view adds names and public leave hours to the
+/// stored monthly totals.
+/// </summary>
 public partial class AllStatView
 {
-    /// <summary>
-    /// One row per user, project, year and month; the view adds names and public leave hours to the
-    /// stored monthly totals.
-    /// </summary>
     public string FullName { get; set; }
 
     public long? IdAppUserManager { get; set; }

@@ -2,12 +2,12 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// Same columns as Task, but project, user and justification are typed differently, so values
+/// cannot be copied across unchanged.
+/// </summary>
 public partial class AllTaskView
 {
-    /// <summary>
-    /// Same columns as Task, but project, user and justification are typed differently, so values
-    /// cannot be copied across unchanged.
-    /// </summary>
     public long Id { get; set; }
 
     public short TaskType { get; set; }

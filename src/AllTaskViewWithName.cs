@@ -2,11 +2,11 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// Extends AllTaskView with user, approver and project names so lists need no extra joins.
+/// </summary>
 public partial class AllTaskViewWithName
 {
-    /// <summary>
-    /// Extends AllTaskView with user, approver and project names so lists need no extra joins.
-    /// </summary>
     public long Id { get; set; }
 
     public short TaskType { get; set; }

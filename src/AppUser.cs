@@ -3,12 +3,12 @@ using System.Collections.Generic;
 
 namespace DataAccess;
 
+/// <summary>
+/// Self-referencing through IdAppUserManager; each user's direct reports are the inverse
+/// collection.
+/// </summary>
 public partial class AppUser
 {
-    /// <summary>
-    /// Self-referencing through IdAppUserManager; each user's direct reports are the inverse
-    /// collection.
-    /// </summary>
     public long Id { get; set; }
 
     public string UserId { get; set; }

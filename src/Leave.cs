@@ -3,11 +3,11 @@ using System.Collections.Generic;
 
 namespace DataAccess;
 
+/// <summary>
+/// A leave request spanning Start to Finish; its per-day or per-slot pieces are the LeaveTasks.
+/// </summary>
 public partial class Leave
 {
-    /// <summary>
-    /// A leave request spanning Start to Finish; its per-day or per-slot pieces are the LeaveTasks.
-    /// </summary>
     public long Id { get; set; }
 
     public long? IdAppUser { get; set; }

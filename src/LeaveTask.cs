@@ -2,11 +2,11 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// One slice of a Leave, timed like a Task with Start, Duration and optional Finish.
+/// </summary>
 public partial class LeaveTask
 {
-    /// <summary>
-    /// One slice of a Leave, timed like a Task with Start, Duration and optional Finish.
-    /// </summary>
     public long Id { get; set; }
 
     public long IdLeave { get; set; }

@@ -2,11 +2,11 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// Stores the licence key and its data as plain text with the time it was created.
+/// </summary>
 public partial class License
 {
-    /// <summary>
-    /// Stores the licence key and its data as plain text with the time it was created.
-    /// </summary>
     public int Id { get; set; }
 
     public string LicKey { get; set; }

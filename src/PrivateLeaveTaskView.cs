@@ -2,12 +2,12 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// Read-only view of private leave shaped like a task row; IdProject and IdSkill are int here,
+/// not long.
+/// </summary>
 public partial class PrivateLeaveTaskView
 {
-    /// <summary>
-    /// Read-only view of private leave shaped like a task row; IdProject and IdSkill are int here,
-    /// not long.
-    /// </summary>
     public long Id { get; set; }
 
     public short TaskType { get; set; }

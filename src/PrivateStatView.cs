@@ -1,10 +1,10 @@
 namespace DataAccess;
 
+/// <summary>
+/// Same shape as AllStatView, restricted to the private subset.
+/// </summary>
 public partial class PrivateStatView
 {
-    /// <summary>
-    /// Same shape as AllStatView, restricted to the private subset.
-    /// </summary>
     public string FullName { get; set; }
 
     public long? IdAppUserManager { get; set; }

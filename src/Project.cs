@@ -2,11 +2,11 @@ using System.Collections.Generic;
 
 namespace DataAccess;
 
+/// <summary>
+/// Projects own skills, stats and tasks; Admin points to the user managing it.
+/// </summary>
 public partial class Project
 {
-    /// <summary>
-    /// Projects own skills, stats and tasks; Admin points to the user managing it.
-    /// </summary>
     public long Id { get; set; }
 
     public string Name { get; set; }

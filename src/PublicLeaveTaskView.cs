@@ -2,11 +2,11 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// Like the private leave view, but IdAppUser is never null here.
+/// </summary>
 public partial class PublicLeaveTaskView
 {
-    /// <summary>
-    /// Like the private leave view, but IdAppUser is never null here.
-    /// </summary>
     public long Id { get; set; }
 
     public short TaskType { get; set; }

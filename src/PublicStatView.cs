@@ -1,10 +1,10 @@
 namespace DataAccess;
 
+/// <summary>
+/// Same columns as AllStatView, restricted to the public subset.
+/// </summary>
 public partial class PublicStatView
 {
-    /// <summary>
-    /// Same columns as AllStatView, restricted to the public subset.
-    /// </summary>
     public string FullName { get; set; }
 
     public long? IdAppUserManager { get; set; }

@@ -1,10 +1,10 @@
 namespace DataAccess;
 
+/// <summary>
+/// A setting keeps either a text or an integer value, addressed by Id.
+/// </summary>
 public partial class Setting
 {
-    /// <summary>
-    /// A setting keeps either a text or an integer value, addressed by Id.
-    /// </summary>
     public int Id { get; set; }
 
     public string TextValue { get; set; }

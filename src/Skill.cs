@@ -3,11 +3,11 @@ using System.Collections.Generic;
 
 namespace DataAccess;
 
+/// <summary>
+/// Hour budget per user and project; Consumed counts what tasks have used against Budget.
+/// </summary>
 public partial class Skill
 {
-    /// <summary>
-    /// Hour budget per user and project; Consumed counts what tasks have used against Budget.
-    /// </summary>
     public long Id { get; set; }
 
     public long IdAppUser { get; set; }

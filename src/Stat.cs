@@ -1,10 +1,10 @@
 namespace DataAccess;
 
+/// <summary>
+/// Monthly approved work and leave totals per user and project; Month is stored as a plain int.
+/// </summary>
 public partial class Stat
 {
-    /// <summary>
-    /// Monthly approved work and leave totals per user and project; Month is stored as a plain int.
-    /// </summary>
     public long Id { get; set; }
 
     /// <summary>

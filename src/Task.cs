@@ -2,11 +2,11 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// A work entry; ApprovedDuration may differ from the claimed Duration.
+/// </summary>
 public partial class Task
 {
-    /// <summary>
-    /// A work entry; ApprovedDuration may differ from the claimed Duration.
-    /// </summary>
     public long Id { get; set; }
 
     public short TaskType { get; set; }

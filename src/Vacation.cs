@@ -2,11 +2,11 @@ using System;
 
 namespace DataAccess;
 
+/// <summary>
+/// A vacation period for one user, distinct from a Leave with approval.
+/// </summary>
 public partial class Vacation
 {
-    /// <summary>
-    /// A vacation period for one user, distinct from a Leave with approval.
-    /// </summary>
     public long Id { get; set; }
 
     public long? IdAppUser { get; set; }
